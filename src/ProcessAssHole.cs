@@ -7,7 +7,7 @@ namespace OnekeyCleaner
 {
     class ProcessAssHole
     {
-        private static String[] checks;
+        private static String[] checks = new String[0];
         [DllImport("psapi.dll")]
         private static extern int EmptyWorkingSet(IntPtr hwProc);
         // kill the asshole processes
@@ -17,6 +17,7 @@ namespace OnekeyCleaner
             bool process_add = false;
             // collect the cleaner ass hole
             foreach (Process process in Process.GetProcesses())
+            using (process)
             {
                 try
                 {
@@ -59,7 +60,7 @@ namespace OnekeyCleaner
                 {
                     str = r.ReadToEnd();
                 }
-                // An empty file leaves checks unchanged, which is null on the first run.
+                // An empty file leaves checks unchanged, which holds no names on the first run.
                 if (str != string.Empty)
                 {
                     str = str.Replace("\\n", "");
@@ -79,6 +80,7 @@ namespace OnekeyCleaner
             GC.Collect();
             GC.WaitForPendingFinalizers();
             foreach (Process proc in Process.GetProcesses())
+            using (proc)
             {
                 // Process.Handle cannot be obtained for these two. Any other failure is swallowed
                 // below.

@@ -67,7 +67,8 @@ namespace OnekeyCleaner.Tests
         public void MemorySnapshotIsInRange()
         {
             var memory = new MemUserate();
-            Assert.True(memory.allinfo > 0);
+            long totalKb = long.Parse(Regex.Match(File.ReadAllText("/proc/meminfo"), @"MemTotal:\s+(\d+)").Groups[1].Value);
+            Assert.Equal(totalKb / 1024, memory.allinfo);
             Assert.InRange(memory.useinfo, 0, memory.allinfo);
             Assert.InRange(memory.userate, 0, 100);
         }
