@@ -15,7 +15,7 @@ namespace OnekeyCleaner
     /// </summary>
     public class MemUserate
     {//动态链接外部函数
-        [DllImport("kernel32.dll ", EntryPoint = "GlobalMemoryStatusEx")]
+        [DllImport("kernel32.dll", EntryPoint = "GlobalMemoryStatusEx")]
         public static extern bool GlobalMemoryStatusEx(ref MEMORYSTATUS1 lpBuffer);
         //定义结构休
         public struct MEMORYSTATUS1
