@@ -16,19 +16,19 @@ namespace OnekeyCleaner
     public class MemUserate
     {//动态链接外部函数
         [DllImport("kernel32.dll", EntryPoint = "GlobalMemoryStatusEx")]
-        public static extern bool GlobalMemoryStatusEx(ref MEMORYSTATUS1 lpBuffer);
+        public static extern bool GlobalMemoryStatusEx(ref MEMORYSTATUSEX lpBuffer);
         //定义结构休
-        public struct MEMORYSTATUS1
+        public struct MEMORYSTATUSEX
         {
             internal UInt32 dwLength; //分配长度
             internal UInt32 dwMemoryLoad; //内存占用百分率
-            internal UInt64 dwTotalPhys; //总物理内存
-            internal UInt64 dwAvailPhys; //剩余物理内存
-            internal UInt64 dwTotalPageFile; //总页面文件内存
-            internal UInt64 dwAvailPageFile; //总可用页面文件内存
-            internal UInt64 dwTotalVirtual; //总虚拟内存
-            internal UInt64 dwAvailVirtual; //总可用虚拟内存
-            internal UInt64 dwAvailExtendedVirtual; //保留
+            internal UInt64 ullTotalPhys; //总物理内存
+            internal UInt64 ullAvailPhys; //剩余物理内存
+            internal UInt64 ullTotalPageFile; //总页面文件内存
+            internal UInt64 ullAvailPageFile; //总可用页面文件内存
+            internal UInt64 ullTotalVirtual; //总虚拟内存
+            internal UInt64 ullAvailVirtual; //总可用虚拟内存
+            internal UInt64 ullAvailExtendedVirtual; //保留
         }
 
         public int useinfo;//使用信息
@@ -39,13 +39,13 @@ namespace OnekeyCleaner
         public MemUserate()
         {
             //建立结构演示体
-            MEMORYSTATUS1 vStatus = new MEMORYSTATUS1();
+            MEMORYSTATUSEX vStatus = new MEMORYSTATUSEX();
             vStatus.dwLength = (UInt32)Marshal.SizeOf(vStatus);
             GlobalMemoryStatusEx(ref vStatus);
             //引用函数
-            useinfo = System.Convert.ToInt32(vStatus.dwAvailPhys / 1024 / 1024);
+            useinfo = System.Convert.ToInt32(vStatus.ullAvailPhys / 1024 / 1024);
             // Converts bytes to MB; for example, 8589934592 / 1024 / 1024 gives 8192.
-            allinfo = System.Convert.ToInt32(vStatus.dwTotalPhys / 1024 / 1024);
+            allinfo = System.Convert.ToInt32(vStatus.ullTotalPhys / 1024 / 1024);
             userate = System.Convert.ToInt32(vStatus.dwMemoryLoad);
 
         }
