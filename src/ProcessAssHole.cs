@@ -70,8 +70,7 @@ namespace OnekeyCleaner
             catch
             {
                 // A missing or unreadable file leaves only empty names.
-                string[] s = new string[2] { "",""};
-                checks = s;
+                checks = new string[2] { "",""};
             }
         }
         public static void ClearMemory()
