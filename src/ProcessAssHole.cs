@@ -14,7 +14,7 @@ namespace OnekeyCleaner
         public static void justCleanIt()
         {
             readini();
-            bool process_add = false;
+            bool whitelisted = false;
             // collect the cleaner ass hole
             foreach (Process process in Process.GetProcesses())
             using (process)
@@ -35,13 +35,13 @@ namespace OnekeyCleaner
                             // this is the shit process we may wanna clean
                             if (process.ProcessName.ToLower().Equals(checks[i].Trim().ToLower()))
                             {
-                                process_add = true;
+                                whitelisted = true;
                                 break;
                             }
                         }
-                        if (!process_add) process.Kill();
+                        if (!whitelisted) process.Kill();
                         // Reset here so that one whitelisted process does not spare the next.
-                        process_add = false;
+                        whitelisted = false;
                     }
                 }
                 catch { }
